@@ -91,9 +91,9 @@ namespace ClassLibrary2
             }
             catch (TimeoutException te)
             {
-                // Only a TimeoutException is caught and logged; the test then passes without its
-                // asserts, while assertion failures still propagate.
+                // A TimeoutException is logged, then rethrown so the test fails as an assertion would.
                 Log.WriteLine("Listbox : " + te);
+                throw;
             }
         }
     }
